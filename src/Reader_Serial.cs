@@ -96,7 +96,7 @@ namespace CheckInClient
                 if (read > 0)
                 {
                     serialBuffer += Encoding.UTF8.GetString(buffer, 0, read);
-                    byte[] newLineBytes = Encoding.ASCII.GetBytes(Environment.NewLine);
+                    byte[] newLineBytes = Encoding.ASCII.GetBytes("\r\n");
 
                     for (int i = 0; i < buffer.Length; i++)
                     {

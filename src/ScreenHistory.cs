@@ -104,6 +104,11 @@ namespace CheckInClient
             newLog(status, "", "", "", null);
         }
 
+        public void newLog(string status, string name)
+        {
+            newLog(status, name, "", "", null);
+        }
+
         public void newLog(string status, string name, string avatar, string member_url, string[] employee_message)
         {
             // Check-ins may arrive from other threads. The call is re-run on the UI thread, and

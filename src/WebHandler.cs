@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Media;
 using System.Linq;
 using RestSharp;
-using CheckInClient.src.API.Close;
 using CheckInClient.src.API.Models;
 
 namespace CheckInClient

@@ -47,12 +47,12 @@ namespace CheckInClient.src.PrinterHandler
                 if(participant.member_id == 0)
                 {
                     Program.writeLog("It's a guest");
-                    PrintGuest(participant, eventData, null);
+                    PrintGuest(participant, eventData, GetInstructor(eventData.instructor_id));
                 }
                 else
                 {
                     Program.writeLog("It's a member");
-                    PrintMember(participant, eventData, null);
+                    PrintMember(participant, eventData, GetInstructor(eventData.instructor_id));
                 }
 
                 
