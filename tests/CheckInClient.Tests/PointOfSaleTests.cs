@@ -38,8 +38,14 @@ namespace CheckInClient.Tests
             Assert.Contains("Payment method: " + payment + "\nEmployee: Sam\n", text);
             Assert.Contains("Thank you for visiting Sportclub!", text);
             // Only cash opens the register, which the history shows.
-            Assert.Equal(payment == "cash", Program.historyForm.currentPanel != lastRow);
-            Assert.Equal(payment == "cash" ? "Register opened" : lastRow.Controls["name"].Text, Program.historyForm.currentPanel.Controls["name"].Text);
+            if (payment == "cash")
+            {
+                Assert.Equal("Register opened", Program.historyForm.currentPanel.Controls["name"].Text);
+            }
+            else
+            {
+                Assert.Same(lastRow, Program.historyForm.currentPanel);
+            }
         }
 
         [Fact]
