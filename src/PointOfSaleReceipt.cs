@@ -108,6 +108,8 @@ namespace CheckInClient
                 String productTotalProductPrice = totalProductPriceFormat.ToString("0.00");
                 decimal productTaxFormat = Convert.ToDecimal(product["tax"]);
                 String productTax = productTaxFormat.ToString("0.00");
+                if (i > 0) productCalc += "\n";
+                productCalc += String.Format("{0,-9} {1,-17} {2, -8} {3,11:0.00}", productList[i].amount, productList[i].name, productPrice, productTotalProductPrice);
             }
 
             var listOfTaxes = new List<Taxes>();

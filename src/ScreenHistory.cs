@@ -140,6 +140,8 @@ namespace CheckInClient
                 showInfo(name, status, avatar, employee_message);
             }
 
+            checkFocus();
+
             //Active check for orders above, if the new panel fits or not
             if (checkArray())
             {

@@ -7,8 +7,9 @@ namespace CheckInClient.Tests
     [Collection("Kiosk")]
     public class PointOfSaleTests
     {
-        private const string Receipt = @"{""result"": [{""product_name"": ""Protein Bar"", ""product_count"": 2, ""invoice_vat"": 9, ""invoice_price"": 5.00}],
-            ""products"": [{""product_price"": 2.50, ""total_product_price"": 5.00, ""tax"": 0.41}],
+        private const string Receipt = @"{""result"": [{""product_name"": ""Protein Bar"", ""product_count"": 2, ""invoice_vat"": 9, ""invoice_price"": 5.00},
+              {""product_name"": ""Water"", ""product_count"": 1, ""invoice_vat"": 21, ""invoice_price"": 1.50}],
+            ""products"": [{""product_price"": 2.50, ""total_product_price"": 5.00, ""tax"": 0.41}, {""product_price"": 1.50, ""total_product_price"": 1.50, ""tax"": 0.26}],
             ""salesperson"": ""Sam"", ""payment_method"": ""PAYMENT"",
             ""tax"": [{""club_tax_perc"": 9, ""club_tax_name"": ""VAT low""}, {""club_tax_perc"": 21, ""club_tax_name"": ""VAT high""}],
             ""currency"": ""EUR"", ""currency_sign"": ""E"", ""total_price"": 17.10, ""footer_text"": """",
@@ -31,6 +32,9 @@ namespace CheckInClient.Tests
             Assert.Equal(200, status);
             Assert.Equal(new byte[] { drawer, 23 }, printed.Skip(printed.Length - 2));
             Assert.Contains("Invoice: 2026-0042              2026-12-14 10:15\n", text);
+            // One line a product, in the columns of the header row; names are cut to 8 characters.
+            string dashes = new string('-', 48);
+            Assert.Contains(dashes + "\n2         Protein           2.50            5.00\n1         Water             1.50            1.50\n" + dashes, text);
             // The tax total is looked up by the percentage as "0.00"; 21.00 has no entry.
             Assert.Contains("\nVAT low                     9.00%           0.41\n", text);
             Assert.Contains("\nVAT high                    21.00%          0.00\n", text);
