@@ -30,7 +30,8 @@ namespace CheckInClient.Tests
         public Kiosk()
         {
             Assert.True((Environment.GetEnvironmentVariable("LD_PRELOAD") ?? "").Contains("libptyserial"), "run bash stubs/start.sh and the tests with its LD_PRELOAD");
-            // Set before anything reads the card reader actions, which are loaded once.
+            // Set before anything reads the card reader actions, which are loaded once; these
+            // override what an earlier run's Configuration test saved.
             Properties.Settings.Default.card_readers = new StringCollection {
                 "{\"name\":\"Front door\",\"checkinApiKey\":\"CS-42-frontdesk\",\"cardReaderSerial\":\"/dev/ttyUSB0\",\"readerName\":\"/dev/ttyUSB0\",\"relayEnabled\":true,\"comPortName\":\"/dev/ttyUSB1\",\"relayNumber\":3,\"enableRelayFailedConnection\":true,\"relayTriggerTime\":0.05}",
                 "{\"name\":\"Desk\",\"checkinApiKey\":\"CS-42-frontdesk\",\"cardReaderSerial\":\"/dev/ttyS9\",\"readerName\":\"/dev/ttyS9\",\"relayEnabled\":false}" };
@@ -39,6 +40,8 @@ namespace CheckInClient.Tests
             Properties.Settings.Default.background_showing_time = 1;
             Properties.Settings.Default.receipt_printer_comport = "/dev/ttyUSB2";
             Properties.Settings.Default.checkin_popup = false;
+            Properties.Settings.Default.language = 1;
+            Properties.Settings.Default.debug_mode = false;
 
             ui = new Thread(() => typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null));
             ui.IsBackground = true;
