@@ -49,9 +49,9 @@ namespace CheckInClient
                 {
                     sp.Open();
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
-
+                    Program.writeLog("Failed to open " + sp.PortName + ": " + e.Message);
                 }
                 sp.DataReceived += comPort_DataReceived;
                
@@ -102,11 +102,13 @@ namespace CheckInClient
                     {
                         if (buffer[i] == newLineBytes[0] || buffer[i] == newLineBytes[1])
                         {
-                            receivedString = serialBuffer.Trim();
-                            serialBuffer = "";
+                            // Each line ending takes one line off the buffer, and what follows the
+                            // last one waits for the rest of its line.
+                            int lineEnd = serialBuffer.IndexOfAny(new char[] { '\r', '\n' });
+                            receivedString = serialBuffer.Substring(0, lineEnd).Trim();
+                            serialBuffer = serialBuffer.Substring(lineEnd + 1);
                             Program.writeLog("Sending inputdata : '" + receivedString + "' to ProcessLine()");
                             ProcessLine(cRA, receivedString);
-                            break;
                         }
                     }
                 }

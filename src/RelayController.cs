@@ -67,9 +67,16 @@ namespace CheckInClient
                         // command only once. Elapsed runs on a thread-pool thread, not the UI
                         // thread.
                         tmr.Enabled = false;
-                        writeCommand(relayNumber, false);
-                        // Releases the port and clears portBusy, which lets the next cycle start.
-                        Dispose();
+                        try
+                        {
+                            writeCommand(relayNumber, false);
+                        }
+                        finally
+                        {
+                            // Releases the port and clears portBusy, which lets the next cycle
+                            // start, also when the off command could not be written.
+                            Dispose();
+                        }
                         Program.writeLog("Timer elapsed, relay set to FALSE, port disposed");
 
                     }

@@ -173,11 +173,12 @@ namespace CheckInClient
             else
             {
                 infoscreen = new ScreenNotification(name, status, avatar, employee_message);
+                ScreenNotification popup = infoscreen;
                 // ShowDialog blocks its own thread until the popup closes, so this thread lives as
                 // long as the popup. A popup that is already visible is reused instead.
                 new Thread(() =>
                 {
-                    infoscreen.ShowDialog();
+                    popup.ShowDialog();
                 }).Start();
             }
         }
@@ -494,12 +495,12 @@ namespace CheckInClient
 
             if (((oldLength + 1) < this.historyLength) || (showAll == true))
             {
-                if(this.AutoScrollPosition.Y != 0)
+                if(scrollPanel.AutoScrollPosition.Y != 0)
                 {
                     // New panels are inserted at the top and push everything down one row, so the
                     // saved offset adds one panel height. A scroll position of -300 gives 400,
                     // which keeps the same rows in view.
-                    scrollLocationY = ((0 - (this.AutoScrollPosition.Y) + currentPanel.Height));
+                    scrollLocationY = ((0 - (scrollPanel.AutoScrollPosition.Y) + currentPanel.Height));
                     return;
                 }
             }
@@ -807,11 +808,11 @@ namespace CheckInClient
                     // When the window has focus, the viewer's scroll position is kept through
                     // scrollLocationY. Otherwise the view jumps to the top, where the newest entry
                     // is.
-                    this.AutoScrollPosition = new Point(0, scrollLocationY);
+                    scrollPanel.AutoScrollPosition = new Point(0, scrollLocationY);
                 }
                 else
                 {
-                    this.AutoScrollPosition = new Point(0);
+                    scrollPanel.AutoScrollPosition = new Point(0);
                 }
             }
         }

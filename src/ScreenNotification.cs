@@ -36,7 +36,7 @@ namespace CheckInClient
         }
         ~ScreenNotification()
         {
-            this.Dispose();
+            this.Dispose(false);
         }
 
         public void OnClick(object sender, EventArgs e)

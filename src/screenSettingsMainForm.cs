@@ -165,7 +165,7 @@ namespace CheckInClient
             this.ShowThreadSafe();
 
             backgroundVisibleCounter.Enabled = true;
-            shortHistoryCounter.Enabled = true;
+            shortHistoryCounter.Enabled = (shortHistoryCounter.Minimum != Properties.Settings.Default.full_history_length);
             clientScreenCombo.Enabled = true;
         }
 
@@ -178,10 +178,11 @@ namespace CheckInClient
             TimeoutUpDown.Value = Properties.Settings.Default.timeout;
             shortHistoryCounter.Value = Properties.Settings.Default.short_history_length;
             // Item 0 of this combo is the "screen off" entry, so the stored screen index is
-            // shifted by one: -1 selects "off", 0 selects index 1 (screen 0).
-            clientScreenCombo.SelectedIndex = Properties.Settings.Default.client_screen + 1;
+            // shifted by one: -1 selects "off", 0 selects index 1 (screen 0). A screen that is no
+            // longer there selects the first screen, which the windows fall back to.
+            clientScreenCombo.SelectedIndex = (Properties.Settings.Default.client_screen + 1 < clientScreenCombo.Items.Count) ? Properties.Settings.Default.client_screen + 1 : 1;
             // The club combo has no "off" entry, so its index is the screen index unchanged.
-            clubScreenCombo.SelectedIndex = Properties.Settings.Default.club_screen;
+            clubScreenCombo.SelectedIndex = (Properties.Settings.Default.club_screen < clubScreenCombo.Items.Count) ? Properties.Settings.Default.club_screen : 0;
 
             // BindingList wraps the shared list rather than copying it, so adds, removes and
             // replacements made through it change RetrieveCardreaders.cardReaderActionSettingList
@@ -261,10 +262,17 @@ namespace CheckInClient
         private void enableDisableCardreaderForBackgroundsSelector()
         {
             // The data source is rebuilt on every list change so the combo shows added and deleted
-            // actions.
+            // actions. Rebuilding selects the first action, so the chosen one is selected again
+            // while it is still there.
+            String chosen = cardReaderForBackgrounds.Text;
             cardReaderForBackgrounds.DataSource = new BindingSource(cardReaderActionSettingBindingList, null);
             cardReaderForBackgrounds.DisplayMember = "name";
             cardReaderForBackgrounds.ValueMember = "name";
+            int chosenIndex = cardReaderForBackgrounds.FindStringExact(chosen);
+            if (chosenIndex >= 0)
+            {
+                cardReaderForBackgrounds.SelectedIndex = chosenIndex;
+            }
             // A choice only exists with two or more actions, so with zero or one the label and
             // combo stay disabled.
             cardReaderForBackgroundsLabel.Enabled = (RetrieveCardreaders.cardReaderActionSettingList.Count > 1);
@@ -442,8 +450,9 @@ namespace CheckInClient
                 {
                     CardReaderActionSetting selectedCardReader = getSelectedCardReaderActionSetting(cardReaderActionsGrid);
                     cardReaderActionSettingBindingList.Remove(selectedCardReader);
-                    // The second removal finds its entry by name, not by reference.
-                    CardReaderActionSetting c = RetrieveCardreaders.cardReaderActionSettingList.Find(u => u.name == selectedCardReader.name);
+                    // The second removal finds its entry by reference, so another action with the
+                    // same name stays.
+                    CardReaderActionSetting c = RetrieveCardreaders.cardReaderActionSettingList.Find(u => u == selectedCardReader);
                     RetrieveCardreaders.cardReaderActionSettingList.Remove(c);
                     saveSettings();
                 }

@@ -133,9 +133,10 @@ namespace CheckInClient.src.API
             }
 
 
-            // Only transport failures throw here. A completed call with a non-OK status is logged,
+            // Transport failures throw here, and so does a call with no Data, such as a non-OK
+            // status with an empty body. Otherwise a completed call with a non-OK status is logged,
             // and its deserialized Data is still returned to the caller.
-            if (response.ErrorException != null && response.ResponseStatus != ResponseStatus.Completed)
+            if ((response.ErrorException != null && response.ResponseStatus != ResponseStatus.Completed) || response.Data == null)
             {
                 var ex = new ServerDidNotRespondException("Error retrieving response.  Check inner details for more info.", writeToHistory, response.ErrorException);
                 throw ex;

@@ -5,8 +5,8 @@ namespace CheckInClient.Exceptions
     public class ServerDidNotRespondException : Exception
     {
         /// <summary>
-        /// Execute sets this to true only after it has itself added a timeout entry to the history
-        /// form.
+        /// Execute sets this to true only after it has itself added a timeout or failed call entry
+        /// to the history form.
         /// </summary>
         public bool WriteToHistory { get; private set; }
 

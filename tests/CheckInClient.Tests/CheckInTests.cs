@@ -1,4 +1,9 @@
+using System;
 using System.Collections.Generic;
+using System.IO.Ports;
+using System.Net;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using CheckInClient.Exceptions;
 using CheckInClient.src.API;
@@ -54,10 +59,29 @@ namespace CheckInClient.Tests
             Assert.Equal(Kiosk.Warn, Program.historyForm.currentPanel.BackColor);
         }
 
-        [Fact]
-        public void AnUnreachableServerThrowsAndStillPulsesTheRelay()
+        [Theory]
+        [InlineData("http://localhost:1/")]
+        // A server that answers every call with 500 and no body.
+        [InlineData("http://localhost:18082/")]
+        public void AnUnreachableOrFailingServerThrowsAndStillPulsesTheRelay(string server)
         {
-            Properties.Settings.Default["server_url_dev"] = "http://localhost:1/";
+            HttpListener failing = new HttpListener();
+            failing.Prefixes.Add("http://localhost:18082/");
+            failing.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        HttpListenerResponse response = failing.GetContext().Response;
+                        response.StatusCode = 500;
+                        response.Close();
+                    }
+                }
+                catch (Exception) { }
+            }).Start();
+            Properties.Settings.Default["server_url_dev"] = server;
             try
             {
                 Assert.Throws<ServerDidNotRespondException>(() => new LandezaApi("CS-42-frontdesk").GetDeviceSettings());
@@ -66,7 +90,20 @@ namespace CheckInClient.Tests
             finally
             {
                 Properties.Settings.Default["server_url_dev"] = "http://localhost:18080/";
+                failing.Close();
             }
+        }
+
+        [Fact]
+        public void ARelayThatFailsDuringItsTriggerTimeIsFreedForTheNextScan()
+        {
+            RelayController relay = new RelayController();
+            relay.cycleRelay("/dev/ttyUSB1", 3, 0.5);
+            // The board goes away before the off command.
+            ((SerialPort)typeof(RelayController).GetField("serialPort", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(relay)).Close();
+            Thread.Sleep(1000);
+
+            Assert.Equal(Pulse, Kiosk.Sent("relay", 6, () => Kiosk.Scan("1001")));
         }
 
         [Fact]

@@ -53,8 +53,11 @@ namespace CheckInClient.Tests
             var before = Properties.Settings.Default.card_readers;
             var actions = (BindingList<CardReaderActionSetting>)typeof(screenSettingsMainForm)
                 .GetField("cardReaderActionSettingBindingList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            ComboBox forScreen = Get<ComboBox>(form, "cardReaderForBackgrounds");
             try
             {
+                // The reader chosen for the client screen stays chosen when an action is added.
+                form.Invoke(new Action(() => forScreen.SelectedValue = "Desk"));
                 Add(form, "Back door", dialog =>
                 {
                     Get<ComboBox>(dialog, "cardReaderCombo").SelectedValue = "/dev/ttyUSB2";
@@ -79,14 +82,17 @@ namespace CheckInClient.Tests
                 Assert.Equal(2, backDoor.relayNumber);
                 Assert.Equal(0.5, backDoor.relayTriggerTime);
                 Assert.False(backDoor.enableRelayFailedConnection);
+                Assert.Equal("Desk", Properties.Settings.Default.card_reader_for_screen);
             }
             finally
             {
                 form.Invoke(new Action(() =>
                 {
                     while (actions.Count > 2) actions.RemoveAt(2);
+                    forScreen.SelectedValue = "Front door";
                 }));
                 Properties.Settings.Default.card_readers = before;
+                Properties.Settings.Default.card_reader_for_screen = "Front door";
             }
         }
 
@@ -126,6 +132,26 @@ namespace CheckInClient.Tests
                 choose(0, 1, true, "/dev/ttyUSB2", "No register");
             }
             Assert.Equal(0, Properties.Settings.Default.client_screen);
+        }
+
+        [Fact]
+        public void AMonitorThatIsGoneOpensTheConfigurationOnTheFirstScreen()
+        {
+            // Xvfb has one screen.
+            Properties.Settings.Default.client_screen = 2;
+            Properties.Settings.Default.club_screen = 2;
+            screenSettingsMainForm.Instance = null;
+            try
+            {
+                screenSettingsMainForm form = Open();
+                Assert.Equal(1, Get<ComboBox>(form, "clientScreenCombo").SelectedIndex);
+                Assert.Equal(0, Get<ComboBox>(form, "clubScreenCombo").SelectedIndex);
+            }
+            finally
+            {
+                Properties.Settings.Default.client_screen = 0;
+                Properties.Settings.Default.club_screen = 0;
+            }
         }
 
         [Fact]
