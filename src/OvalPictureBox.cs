@@ -23,7 +23,7 @@ namespace CheckInClient
             base.OnResize(e);
             using (GraphicsPath path = new GraphicsPath())
             {
-                path.AddEllipse(new System.Drawing.Rectangle(0, 0, Width - 1, Height - 1));
+                path.AddEllipse(new Rectangle(0, 0, Width - 1, Height - 1));
                 Region = new Region(path);
             }
         }

@@ -18,7 +18,7 @@ namespace CheckInClient
 
         }
 
-        public static List<System.IO.Ports.SerialPort> ComPorts = new List<SerialPort>();
+        public static List<SerialPort> ComPorts = new List<SerialPort>();
 
         static Reader_Serial singleton_instance = null;
 
@@ -123,7 +123,7 @@ namespace CheckInClient
         {
             if (inputData != "" && inputData != null)
             {
-                inputData = System.Text.RegularExpressions.Regex.Replace(inputData, @"[\u0000-\u001F]", string.Empty);
+                inputData = Regex.Replace(inputData, @"[\u0000-\u001F]", string.Empty);
                 Card card = new Card(inputData);
                 Program.writeLog("Doing webrequest on card: " + card.card_id);
                 try

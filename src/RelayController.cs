@@ -1,6 +1,5 @@
 using System;
 using System.IO.Ports;
-using System.Net.Sockets;
 using System.Timers;
 using System.Windows.Forms;
 

@@ -1,8 +1,6 @@
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.IO;
-using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -327,8 +325,8 @@ namespace CheckInClient
             nL.Name = "name";
             nL.Text = name;
             nL.Font = new Font("Arial", 22);
-            nL.LinkColor = System.Drawing.Color.Black;
-            nL.ActiveLinkColor = System.Drawing.Color.White;
+            nL.LinkColor = Color.Black;
+            nL.ActiveLinkColor = Color.White;
             nL.Size = new Size(410, 35);
             nL.Click += new System.EventHandler(this.History_Shown);
 

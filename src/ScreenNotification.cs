@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using CheckInClient.Properties;
 using System.Drawing;
-using System.Threading;
 using System.IO;
 
 namespace CheckInClient
@@ -56,7 +55,7 @@ namespace CheckInClient
             // set timer to wait until screen will be close
             timerControl();
             // پاک کردن آیتم های فعلی
-            foreach (Control ctrl in (this.Controls))
+            foreach (Control ctrl in this.Controls)
             {
                 ctrl.Dispose();
             }
@@ -156,16 +155,16 @@ namespace CheckInClient
             picture.Size = new Size(140, 140);
             picture.Location = new Point(27, 27);
             picture.Click += new System.EventHandler(OnClick);
-            picture.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            picture.SizeMode = PictureBoxSizeMode.Zoom;
 
             // the name of employee
             Label lblName = new Label();
             lblName.Location = new Point(27, 164);
             lblName.Size = new Size(140, 50);
-            lblName.Font = new System.Drawing.Font("Arial", 12);
+            lblName.Font = new Font("Arial", 12);
             lblName.Name = "name";
             lblName.Text = name;
-            lblName.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            lblName.TextAlign = ContentAlignment.MiddleCenter;
 
             // set the color of the panel
             switch (status)

@@ -1,8 +1,6 @@
 using System;
-using System.Windows.Forms;
 using System.Media;
 using System.Linq;
-using RestSharp;
 using CheckInClient.src.API.Models;
 
 namespace CheckInClient
@@ -44,7 +42,7 @@ namespace CheckInClient
             }
         }
 
-        public void HandleCheckin(CheckInClient.src.API.Models.Checkin CheckinResult, CardReaderActionSetting cRA)
+        public void HandleCheckin(Checkin CheckinResult, CardReaderActionSetting cRA)
         {
             Program.writeLog("Got response...");
 

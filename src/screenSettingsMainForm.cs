@@ -7,14 +7,8 @@ using System.Drawing;
 using System.IO.Ports;
 using System.Web.Script.Serialization;
 using System.ComponentModel;
-using System.Linq;
-using System.Drawing.Printing;
-using System.Diagnostics;
-using System.Drawing.Text;
 using System.IO;
 using System.Text;
-using System.Collections.Generic;
-using System.Net.NetworkInformation;
 
 namespace CheckInClient
 {
@@ -114,7 +108,7 @@ namespace CheckInClient
             }
 
             registerPortCombo.Items.Add(Language.Instance.GetVar("no register"));
-            foreach (string comport in System.IO.Ports.SerialPort.GetPortNames())
+            foreach (string comport in SerialPort.GetPortNames())
             {
                 // GetPortNames can report the same port more than once, so each name is added only
                 // once.
@@ -131,7 +125,7 @@ namespace CheckInClient
             }
 
             receiptPrinterPortCombo.Items.Add(Language.Instance.GetVar("no printer"));
-            foreach (string comport in System.IO.Ports.SerialPort.GetPortNames())
+            foreach (string comport in SerialPort.GetPortNames())
             {
                 if (!receiptPrinterPortCombo.Items.Contains(comport))
                 {
@@ -236,7 +230,7 @@ namespace CheckInClient
                 CreateHandle();
             }
 
-            this.Invoke(new System.Action(myShowThreadSafe));
+            this.Invoke(new Action(myShowThreadSafe));
         }
 
         private void myShowThreadSafe()
@@ -251,7 +245,7 @@ namespace CheckInClient
             {
                 CreateHandle();
             }
-            this.Invoke(new System.Action(myHideThreadSafe));
+            this.Invoke(new Action(myHideThreadSafe));
         }
 
         private void myHideThreadSafe()
@@ -307,7 +301,7 @@ namespace CheckInClient
                 CreateHandle();
             }
 
-            this.Invoke((System.Action)Close);
+            this.Invoke((Action)Close);
         }
 
 
@@ -325,7 +319,7 @@ namespace CheckInClient
         private void restart_button_Click(object sender, EventArgs e)
         {
             Program.Instance.CloseApplication();
-            System.Windows.Forms.Application.Restart();
+            Application.Restart();
         }
 
         private void saveSettings()
@@ -338,8 +332,8 @@ namespace CheckInClient
             Properties.Settings.Default.short_history_length = Convert.ToInt32(shortHistoryCounter.Value);
             // This reverses the shift in setAllVars: combo index 0 ("off") is saved as -1, and
             // index 2 is saved as screen 1.
-            Properties.Settings.Default.client_screen = Convert.ToInt32(clientScreenCombo.SelectedIndex) - 1;
-            Properties.Settings.Default.club_screen = Convert.ToInt32(clubScreenCombo.SelectedIndex);
+            Properties.Settings.Default.client_screen = clientScreenCombo.SelectedIndex - 1;
+            Properties.Settings.Default.club_screen = clubScreenCombo.SelectedIndex;
             Properties.Settings.Default.checkin_sound = enableSoundCheckBox.Checked;
             Properties.Settings.Default.checkin_popup = enablePopupCheckBox.Checked;
             Properties.Settings.Default.debug_mode = debugCheckBox.Checked;
@@ -496,9 +490,9 @@ namespace CheckInClient
                 try
                 {
                     // The path is relative to the working directory.
-                    string receiptString = System.IO.File.ReadAllText("Resources/receipt_template.bin");
+                    string receiptString = File.ReadAllText("Resources/receipt_template.bin");
                     // Characters outside 7-bit ASCII reach the printer as '?'.
-                    byte[] data = System.Text.Encoding.ASCII.GetBytes(receiptString);
+                    byte[] data = Encoding.ASCII.GetBytes(receiptString);
                     string portName = receiptPrinterPortCombo.SelectedItem.ToString();
                     PointOfSaleListener.Instance.StartPrinting(data, portName);
                 }

@@ -1,12 +1,10 @@
 using CheckInClient.Exceptions;
 using CheckInClient.src.API.Models;
-using CheckInClient.src.PrinterHandler;
 using RestSharp;
 using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Text.RegularExpressions;
-using System.Threading;
 
 namespace CheckInClient.src.API
 {
@@ -101,7 +99,7 @@ namespace CheckInClient.src.API
             // The setting is in seconds and RestSharp expects milliseconds, so 10 becomes 10000.
             request.Timeout = Properties.Settings.Default.timeout * 1000;
 
-            var response = client.Execute<T>((IRestRequest)request);
+            var response = client.Execute<T>(request);
             // This is set only when this method has already added an entry to the history form. It
             // is passed on with the exception.
             bool writeToHistory = false;
