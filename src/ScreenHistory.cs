@@ -247,8 +247,6 @@ namespace CheckInClient
         //Set PanelContent of HISTORY Panel
         public void setCurrentPanelContent(string status, string name, string avatar, string link, string[] employee_message)
         {
-            Image image1 = Properties.Resources.kiosk_cardlink_icon;
-
             // The toggle runs for every entry, including warn and reject rows, so two "ok" rows
             // around a coloured row can share the same shade. Any other status leaves the panel
             // transparent.
@@ -270,12 +268,12 @@ namespace CheckInClient
             }
 
             // Picture
-            PictureBox P1 = new PictureBox();
-            P1.Location = new Point(spacing, spacing);
-            P1.Name = "picture";
-            P1.Size = new Size(70, 70);
-            P1.SizeMode = PictureBoxSizeMode.AutoSize;
-            P1.Click += new System.EventHandler(this.History_Shown);
+            PictureBox avatarPicture = new PictureBox();
+            avatarPicture.Location = new Point(spacing, spacing);
+            avatarPicture.Name = "picture";
+            avatarPicture.Size = new Size(70, 70);
+            avatarPicture.SizeMode = PictureBoxSizeMode.AutoSize;
+            avatarPicture.Click += new System.EventHandler(this.History_Shown);
 
             //Load the image and save cached versions
             if (avatar != null && avatar != "")
@@ -292,54 +290,54 @@ namespace CheckInClient
 
                 if (File.Exists(basePath))
                 {
-                    Image tempImg = P1.Image;
-                    P1.Image = General.resizeImageFromFile(basePath, P1.Size.Width, P1.Size.Height);
+                    Image tempImg = avatarPicture.Image;
+                    avatarPicture.Image = General.resizeImageFromFile(basePath, avatarPicture.Size.Width, avatarPicture.Size.Height);
                     if (tempImg != null) { tempImg.Dispose(); }
                 }
                 else
                 {
-                    Image tempImg = P1.Image;
-                    P1.Image = General.resizeImageFromURL(avatar, P1.Size.Width, P1.Size.Height);
+                    Image tempImg = avatarPicture.Image;
+                    avatarPicture.Image = General.resizeImageFromURL(avatar, avatarPicture.Size.Width, avatarPicture.Size.Height);
                     if (tempImg != null) { tempImg.Dispose(); }
                     // A failed save is only logged. The downloaded image is still shown, and the
                     // next check-in with this avatar downloads it again.
-                    try { P1.Image.Save(basePath); } catch (Exception) { Program.writeLog("[ScreenHistory] Failed to save the image: " + avatar);}
+                    try { avatarPicture.Image.Save(basePath); } catch (Exception) { Program.writeLog("[ScreenHistory] Failed to save the image: " + avatar);}
                 }
             }
             
-            currentPanel.Controls.Add(P1);
+            currentPanel.Controls.Add(avatarPicture);
 
             // Picture Link
-            PictureBox P4 = new PictureBox();
-            P4.Location = new Point(P1.Location.X + P1.Size.Width + 10, P1.Location.Y);
-            P4.Image = image1;
-            P4.Name = "action";
-            P4.Size = new Size(20, 20);
-            P4.Click += new System.EventHandler(this.History_Shown);
-            currentPanel.Controls.Add(P4);
+            PictureBox cardLinkIcon = new PictureBox();
+            cardLinkIcon.Location = new Point(avatarPicture.Location.X + avatarPicture.Size.Width + 10, avatarPicture.Location.Y);
+            cardLinkIcon.Image = Properties.Resources.kiosk_cardlink_icon;
+            cardLinkIcon.Name = "action";
+            cardLinkIcon.Size = new Size(20, 20);
+            cardLinkIcon.Click += new System.EventHandler(this.History_Shown);
+            currentPanel.Controls.Add(cardLinkIcon);
 
             // Text1
-            LinkLabel nL = new LinkLabel();
-            nL.LinkBehavior = LinkBehavior.NeverUnderline;
-            nL.Location = new Point(P4.Location.X + P4.Size.Width + 5, P1.Location.Y - 6);
-            nL.Name = "name";
-            nL.Text = name;
-            nL.Font = new Font("Arial", 22);
-            nL.LinkColor = Color.Black;
-            nL.ActiveLinkColor = Color.White;
-            nL.Size = new Size(410, 35);
-            nL.Click += new System.EventHandler(this.History_Shown);
+            LinkLabel nameLabel = new LinkLabel();
+            nameLabel.LinkBehavior = LinkBehavior.NeverUnderline;
+            nameLabel.Location = new Point(cardLinkIcon.Location.X + cardLinkIcon.Size.Width + 5, avatarPicture.Location.Y - 6);
+            nameLabel.Name = "name";
+            nameLabel.Text = name;
+            nameLabel.Font = new Font("Arial", 22);
+            nameLabel.LinkColor = Color.Black;
+            nameLabel.ActiveLinkColor = Color.White;
+            nameLabel.Size = new Size(410, 35);
+            nameLabel.Click += new System.EventHandler(this.History_Shown);
 
             if (link != "" && name.Length > 0)
             {
                 // The whole name is the link. Its data is member_url, which is appended to the
                 // portal URL on click.
-                nL.Links.Add(0, name.Length, link);
+                nameLabel.Links.Add(0, name.Length, link);
             }
 
             if (link != "" && name.Length > 0)
             {
-                nL.LinkClicked += new LinkLabelLinkClickedEventHandler(onLinkClick);
+                nameLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(onLinkClick);
             }
 
             
@@ -349,12 +347,12 @@ namespace CheckInClient
             }
             
 
-            currentPanel.Controls.Add(nL);
+            currentPanel.Controls.Add(nameLabel);
 
             // Text2
-            Label tL = new Label();
-            tL.Location = new Point(P4.Location.X, P4.Location.Y + 30);
-            tL.Name = "time";
+            Label timeLabel = new Label();
+            timeLabel.Location = new Point(cardLinkIcon.Location.X, cardLinkIcon.Location.Y + 30);
+            timeLabel.Name = "time";
             if (employee_message != null)
             {
                 for (int i = 0; i < employee_message.Length; i++)
@@ -367,9 +365,8 @@ namespace CheckInClient
                         employee_message[i] = employee_message[i].Replace("MEMBERSHIPS - ", "");
                         if (employee_message[i].Length > 50)
                         {
-                            String tooltip = employee_message[i];
-                            var toolTip2 = new ToolTip();
-                            toolTip2.SetToolTip(tL, tooltip);
+                            var toolTip = new ToolTip();
+                            toolTip.SetToolTip(timeLabel, employee_message[i]);
                             employee_message[i] = employee_message[i].Substring(0, 50);
                             employee_message[i] += "...";
                         }
@@ -378,15 +375,15 @@ namespace CheckInClient
                 }
                 // For a check-in with no name and no messages this gives, for example, "14:05 No
                 // message (ok)".
-                tL.Text = DateTime.Now.ToString("HH:mm") + " " + string.Join(" | ", employee_message, 0, employee_message.Length) + " (" + status + ")";
+                timeLabel.Text = DateTime.Now.ToString("HH:mm") + " " + string.Join(" | ", employee_message, 0, employee_message.Length) + " (" + status + ")";
             }
             else
             {
-                tL.Text = DateTime.Now.ToString("HH:mm");
+                timeLabel.Text = DateTime.Now.ToString("HH:mm");
             }
-            tL.Size = new Size(410, 40);
-            tL.Click += new System.EventHandler(this.History_Shown);
-            currentPanel.Controls.Add(tL);
+            timeLabel.Size = new Size(410, 40);
+            timeLabel.Click += new System.EventHandler(this.History_Shown);
+            currentPanel.Controls.Add(timeLabel);
         }
 
         private void onLinkClick(object sender, LinkLabelLinkClickedEventArgs e)
@@ -510,11 +507,11 @@ namespace CheckInClient
 
         private delegate void LogDelegate(string status, string name, string avatar, string member_url, string[] employee_message);
 
-        private void XMLreader_short_history_lengthChanged(int newLength)
+        private void onShortHistoryLengthChange(int newLength)
         {
             if (this.InvokeRequired)
             {
-                this.Invoke(new Action<int>(XMLreader_short_history_lengthChanged), new object[]{ newLength });
+                this.Invoke(new Action<int>(onShortHistoryLengthChange), new object[]{ newLength });
                 return;
             }
             checkConfiguration();
