@@ -53,7 +53,7 @@ namespace CheckInClient
         private System.Windows.Forms.CheckBox enableSoundCheckBox;
         private System.Windows.Forms.Label enableSoundLbl;
         private System.Windows.Forms.CheckBox enablePopupCheckBox;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label enablePopupLbl;
         private System.Windows.Forms.CheckBox debugCheckBox;
         private System.Windows.Forms.NumericUpDown TimeoutUpDown;
         private System.Windows.Forms.Label TimeoutLabel;
@@ -86,25 +86,24 @@ namespace CheckInClient
             InitializeComponent();
 
             languageCombo.Items.AddRange(Language.Instance.languages);
-            Screen[] sc;
-            sc = Screen.AllScreens;
+            Screen[] screens = Screen.AllScreens;
 
 
             // This extra leading entry is why client screen indices are offset by one elsewhere.
             clientScreenCombo.Items.Add(Language.Instance.GetVar("screen_off"));
-            for (int i = 0; i < sc.Length; i++)
+            for (int i = 0; i < screens.Length; i++)
             {
-                if(sc[i].Primary)
-                    clientScreenCombo.Items.Add(i.ToString() + " [" + sc[i].Bounds.Width.ToString() + "x" + sc[i].Bounds.Height.ToString() + "] (" + Language.Instance.GetVar("primary") + ")");
+                if(screens[i].Primary)
+                    clientScreenCombo.Items.Add(i.ToString() + " [" + screens[i].Bounds.Width.ToString() + "x" + screens[i].Bounds.Height.ToString() + "] (" + Language.Instance.GetVar("primary") + ")");
                 else
-                    clientScreenCombo.Items.Add(i.ToString() + " [" + sc[i].Bounds.Width.ToString() + "x" + sc[i].Bounds.Height.ToString() + "]");
+                    clientScreenCombo.Items.Add(i.ToString() + " [" + screens[i].Bounds.Width.ToString() + "x" + screens[i].Bounds.Height.ToString() + "]");
             }
-            for (int i = 0; i < sc.Length; i++)
+            for (int i = 0; i < screens.Length; i++)
             {
-                if (sc[i].Primary)
-                    clubScreenCombo.Items.Add(i.ToString() + " [" + sc[i].Bounds.Width.ToString() + "x" + sc[i].Bounds.Height.ToString() + "] (" + Language.Instance.GetVar("primary") + ")");
+                if (screens[i].Primary)
+                    clubScreenCombo.Items.Add(i.ToString() + " [" + screens[i].Bounds.Width.ToString() + "x" + screens[i].Bounds.Height.ToString() + "] (" + Language.Instance.GetVar("primary") + ")");
                 else
-                    clubScreenCombo.Items.Add(i.ToString() + " [" + sc[i].Bounds.Width.ToString() + "x" + sc[i].Bounds.Height.ToString() + "]");
+                    clubScreenCombo.Items.Add(i.ToString() + " [" + screens[i].Bounds.Width.ToString() + "x" + screens[i].Bounds.Height.ToString() + "]");
             }
 
             registerPortCombo.Items.Add(Language.Instance.GetVar("no register"));
@@ -375,15 +374,14 @@ namespace CheckInClient
 
         private void addCardReaderAction_Click(object sender, EventArgs e)
         {
-            DialogResult dR = DialogResult.None;
             CardReaderActionSetting newCardReaderActionSetting = new CardReaderActionSetting();
-            var form2 = new createEditCardReaderAction(newCardReaderActionSetting);
-            dR = form2.ShowDialog();
+            var cardReaderActionForm = new createEditCardReaderAction(newCardReaderActionSetting);
+            DialogResult dialogResult = cardReaderActionForm.ShowDialog();
             // A cancelled dialog or an action with an empty API key or name is discarded and
             // nothing is saved.
-            if (dR == DialogResult.OK && newCardReaderActionSetting.checkinApiKey != "" && newCardReaderActionSetting.name != "")
+            if (dialogResult == DialogResult.OK && newCardReaderActionSetting.checkinApiKey != "" && newCardReaderActionSetting.name != "")
             {
-                cardReaderActionSettingBindingList.Add(form2.cardReaderActionSetting);
+                cardReaderActionSettingBindingList.Add(cardReaderActionForm.cardReaderActionSetting);
                 saveSettings();
             }
         }
@@ -393,7 +391,7 @@ namespace CheckInClient
 
         }
 
-        private void dataGridView1_CellContentClick(object sender, DataGridViewCellEventArgs e)
+        private void cardReaderActionsGrid_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
 
         }
@@ -402,18 +400,17 @@ namespace CheckInClient
         {
             try
             {
-                DialogResult dR;
                 CardReaderActionSetting selectedCardReader = getSelectedCardReaderActionSetting(cardReaderActionsGrid);
                 // The index is taken from the shared list. Because the binding list wraps that
                 // list, the same index is valid in both.
                 int cardReaderIndex = getCardReaderActionSettingIndex(selectedCardReader);
 
-                var form2 = new createEditCardReaderAction(selectedCardReader);
-                dR = form2.ShowDialog();
-                if (dR == DialogResult.OK)
+                var cardReaderActionForm = new createEditCardReaderAction(selectedCardReader);
+                DialogResult dialogResult = cardReaderActionForm.ShowDialog();
+                if (dialogResult == DialogResult.OK)
                 {
-                    RetrieveCardreaders.cardReaderActionSettingList[cardReaderIndex] = form2.cardReaderActionSetting;
-                    cardReaderActionSettingBindingList[cardReaderIndex] = form2.cardReaderActionSetting;
+                    RetrieveCardreaders.cardReaderActionSettingList[cardReaderIndex] = cardReaderActionForm.cardReaderActionSetting;
+                    cardReaderActionSettingBindingList[cardReaderIndex] = cardReaderActionForm.cardReaderActionSetting;
                     saveSettings();
                 }
             }
@@ -423,16 +420,16 @@ namespace CheckInClient
             }
         }
 
-        private CardReaderActionSetting getSelectedCardReaderActionSetting(DataGridView dGV)
+        private CardReaderActionSetting getSelectedCardReaderActionSetting(DataGridView grid)
         {
             // The grid allows one full-row selection at most. The caller must ensure a row is
             // selected.
-            return (CardReaderActionSetting)dGV.SelectedRows[0].DataBoundItem;
+            return (CardReaderActionSetting)grid.SelectedRows[0].DataBoundItem;
         }
 
-        private int getCardReaderActionSettingIndex(CardReaderActionSetting cRAS)
+        private int getCardReaderActionSettingIndex(CardReaderActionSetting cardReaderActionSetting)
         {
-            return RetrieveCardreaders.cardReaderActionSettingList.IndexOf(cRAS);
+            return RetrieveCardreaders.cardReaderActionSettingList.IndexOf(cardReaderActionSetting);
         }
 
         private void deleteCardReaderAction_Click(object sender, EventArgs e)
@@ -464,21 +461,21 @@ namespace CheckInClient
             {
                 // The port is opened at 9600 baud, no parity, 8 data bits and one stop bit, with
                 // RTS handshaking.
-                using (SerialPort _serialPort = new SerialPort(registerPortCombo.SelectedItem.ToString(), 9600, Parity.None, 8, StopBits.One))
+                using (SerialPort serialPort = new SerialPort(registerPortCombo.SelectedItem.ToString(), 9600, Parity.None, 8, StopBits.One))
                 {
-                    _serialPort.Handshake = Handshake.RequestToSend;
+                    serialPort.Handshake = Handshake.RequestToSend;
                     // A failed open is ignored. The port is still closed afterwards, and closing a
                     // port that was never opened does not throw.
                     try
                     {
-                        _serialPort.Open();
+                        serialPort.Open();
                     }
                     catch (Exception)
                     {
                     }
                     // The port is held open for 300 ms. The UI thread blocks for that time.
                     Thread.Sleep(300);
-                    _serialPort.Close();
+                    serialPort.Close();
                 }
             }
         }
@@ -519,7 +516,7 @@ namespace CheckInClient
             this.settingsTabControl = new System.Windows.Forms.TabControl();
             this.settingsTabPage = new System.Windows.Forms.TabPage();
             this.enablePopupCheckBox = new System.Windows.Forms.CheckBox();
-            this.label1 = new System.Windows.Forms.Label();
+            this.enablePopupLbl = new System.Windows.Forms.Label();
             this.enableSoundCheckBox = new System.Windows.Forms.CheckBox();
             this.enableSoundLbl = new System.Windows.Forms.Label();
             this.languageLabel = new System.Windows.Forms.Label();
@@ -591,7 +588,7 @@ namespace CheckInClient
             // 
             this.settingsTabPage.BackColor = System.Drawing.SystemColors.Control;
             this.settingsTabPage.Controls.Add(this.enablePopupCheckBox);
-            this.settingsTabPage.Controls.Add(this.label1);
+            this.settingsTabPage.Controls.Add(this.enablePopupLbl);
             this.settingsTabPage.Controls.Add(this.enableSoundCheckBox);
             this.settingsTabPage.Controls.Add(this.enableSoundLbl);
             this.settingsTabPage.Controls.Add(this.languageLabel);
@@ -616,14 +613,14 @@ namespace CheckInClient
             this.enablePopupCheckBox.TabIndex = 31;
             this.enablePopupCheckBox.UseVisualStyleBackColor = true;
             // 
-            // label1
+            // enablePopupLbl
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(168, 102);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(85, 13);
-            this.label1.TabIndex = 30;
-            this.label1.Text = "Check-in popup:";
+            this.enablePopupLbl.AutoSize = true;
+            this.enablePopupLbl.Location = new System.Drawing.Point(168, 102);
+            this.enablePopupLbl.Name = "enablePopupLbl";
+            this.enablePopupLbl.Size = new System.Drawing.Size(85, 13);
+            this.enablePopupLbl.TabIndex = 30;
+            this.enablePopupLbl.Text = "Check-in popup:";
             // 
             // enableSoundCheckBox
             // 
@@ -968,7 +965,7 @@ namespace CheckInClient
             this.cardReaderActionsGrid.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.cardReaderActionsGrid.Size = new System.Drawing.Size(389, 124);
             this.cardReaderActionsGrid.TabIndex = 14;
-            this.cardReaderActionsGrid.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView1_CellContentClick);
+            this.cardReaderActionsGrid.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.cardReaderActionsGrid_CellContentClick);
             // 
             // editCardReaderAction
             // 
