@@ -34,11 +34,11 @@ namespace CheckInClient
         /// The input must hold every key read below. A missing key or a value of the wrong type
         /// throws before anything is printed.
         /// </summary>
-        public void createReceipt(dynamic inputStream)
+        public void createReceipt(dynamic input)
         {
             string receipt = File.ReadAllText("Resources/receipt_template.bin");
             // Each entry of "result" must be a string-keyed dictionary, or the cast throws.
-            object[] invoiceProducts = (object[])inputStream["result"];
+            object[] invoiceProducts = (object[])input["result"];
             var productList = new List<Product>();
             for (int i = 0; i < invoiceProducts.Length; i++)
             {
@@ -48,23 +48,23 @@ namespace CheckInClient
                 if (name.Length > 8) name = name.Substring(0, 8);
                 String amount = Convert.ToString(product["product_count"]);
                 String tax = Convert.ToString(product["invoice_vat"]);
-                String prize = Convert.ToString(product["invoice_price"]);
-                productList.Add(new Product(name, amount, tax, prize));
+                String price = Convert.ToString(product["invoice_price"]);
+                productList.Add(new Product(name, amount, tax, price));
             }
-            object[] products = (object[])inputStream["products"];
-            String salesperson = inputStream["salesperson"];
-            String payMethod = inputStream["payment_method"];
-            object[] taxInfo = (object[])inputStream["tax"];
-            String currency = inputStream["currency"];
-            String currencyRep = inputStream["currency_sign"];
+            object[] products = (object[])input["products"];
+            String salesperson = input["salesperson"];
+            String payMethod = input["payment_method"];
+            object[] taxInfo = (object[])input["tax"];
+            String currency = input["currency"];
+            String currencyRep = input["currency_sign"];
             // The unboxing cast needs "total_price" to be a double. An integer value throws here.
-            double totalPrice = (double)inputStream["total_price"];
-            String footerText = inputStream["footer_text"];
-            String invoice_address = inputStream["address_row1"];
+            double totalPrice = (double)input["total_price"];
+            String footerText = input["footer_text"];
+            String invoice_address = input["address_row1"];
             String[] addressLines = {
-                inputStream["address_row1"],
-                inputStream["address_row2"],
-                inputStream["address_row3"]
+                input["address_row1"],
+                input["address_row2"],
+                input["address_row3"]
             };
             String invoiceGymAddress = string.Empty;
             // The three address rows become three lines, with empty rows kept as blank lines.
@@ -76,11 +76,11 @@ namespace CheckInClient
 
             String taxLines = string.Empty;
 
-            String invoiceId = inputStream["invoice_id"];
+            String invoiceId = input["invoice_id"];
 
-            Dictionary<String, Object> clubTaxes = inputStream["club_taxes"];
+            Dictionary<String, Object> clubTaxes = input["club_taxes"];
 
-            Dictionary<String, Object> translations = inputStream["translations"];
+            Dictionary<String, Object> translations = input["translations"];
             // Every translation key read below must exist in "translations", or the indexer
             // throws.
             String amounttext = translations["amount"].ToString() ;
@@ -97,7 +97,7 @@ namespace CheckInClient
             String employee = translations["employee"].ToString() + ": ";
             String invoicenr = translations["invoiceid"].ToString() + ": ";
 
-            String invoiceDate = inputStream["timestamp"];
+            String invoiceDate = input["timestamp"];
 
             for (int i = 0; i < products.Length; i++)
             {
@@ -177,10 +177,10 @@ namespace CheckInClient
         /// Prints a cash-flow overview using the salesperson and invoice id from the input. No
         /// drawer byte is appended here.
         /// </summary>
-        public void createPrintout(dynamic inputStream)
+        public void createPrintout(dynamic input)
         {
-            String salesperson = inputStream["salesperson"];
-            String invoiceID = inputStream["invoice_id"];
+            String salesperson = input["salesperson"];
+            String invoiceID = input["invoice_id"];
             string cashFlow = File.ReadAllText("Resources/cashflow_template.bin");
             String[] addressLines = { "examplegym.example", "Sample Street 1", "Sampletown" };
             String[] overviewLines = { "Contant:                   EUR641,43", "Pin:                         EUR487.96", "Bankoverschrijving:  EUR287.89", "Incasso:                  EUR489,98", "Cheque:                  EUR0,00", "", "Totaal:                    EUR2.145.56" };

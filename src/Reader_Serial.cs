@@ -128,8 +128,8 @@ namespace CheckInClient
                 Program.writeLog("Doing webrequest on card: " + card.card_id);
                 try
                 {
-                    LandezaApi vgApi = new LandezaApi(cRA.checkinApiKey);
-                    Checkin checkin = vgApi.CheckinMember(card);
+                    LandezaApi api = new LandezaApi(cRA.checkinApiKey);
+                    Checkin checkin = api.CheckinMember(card);
                     WebHandler.Instance.HandleCheckin(checkin, cRA);
                 }
                 catch (ServerDidNotRespondException e)

@@ -13,8 +13,8 @@ namespace CheckInClient
         /// </summary>
         private static object myLock = new object();
         private System.Threading.Timer formTimer;
-        private int screenWidth;
-        private int screenHeight;
+        private int popupLeft;
+        private int popupTop;
         private System.ComponentModel.IContainer components = null;
         public bool active { get; set; } = false;
 
@@ -215,23 +215,22 @@ namespace CheckInClient
         private void showOnMonitor(int showOnMonitor)
         {
             // get the total number of monitors
-            Screen[] sc;
-            sc = Screen.AllScreens;
+            Screen[] screens = Screen.AllScreens;
 
             // check if total_monitors is less than monitor make it zero to run on primary monitor
-            if (showOnMonitor >= sc.Length)
+            if (showOnMonitor >= screens.Length)
                 showOnMonitor = 0;
 
             // Example: Left 1920, Width 1920, form width 200 gives x = 1920 + 1920 - 200 - 5 =
             // 3635.
-            screenWidth = checked(sc[showOnMonitor].Bounds.Left + (sc[showOnMonitor].Bounds.Width - this.Width - 5));
+            popupLeft = checked(screens[showOnMonitor].Bounds.Left + (screens[showOnMonitor].Bounds.Width - this.Width - 5));
             // Example: Bottom 1080, taskbar height 40 (Bounds minus WorkingArea), form height 220
             // gives y = 1080 - (220 + 40 + 5) = 815.
-            screenHeight = checked(sc[showOnMonitor].Bounds.Bottom - (this.Height + (sc[showOnMonitor].Bounds.Height - sc[showOnMonitor].WorkingArea.Height) + 5));
+            popupTop = checked(screens[showOnMonitor].Bounds.Bottom - (this.Height + (screens[showOnMonitor].Bounds.Height - screens[showOnMonitor].WorkingArea.Height) + 5));
 
             // set this formPreview's size and location to the given monitor's bounds
-            Left = screenWidth;
-            Top = screenHeight;
+            Left = popupLeft;
+            Top = popupTop;
         }
         private void notificationWindow_Load(object sender, EventArgs e)
         {
