@@ -232,8 +232,13 @@ namespace CheckInClient
             this.Invoke(new Action(myShowThreadSafe));
         }
 
+        /// <summary>
+        /// TopMost, so the form shows above the History window, which a new row makes TopMost.
+        /// Hiding drops it, as a window manager forgets it then, so each show sets it anew.
+        /// </summary>
         private void myShowThreadSafe()
         {
+            this.TopMost = true;
             this.Show();
             this.BringToFront();
         }
@@ -249,6 +254,7 @@ namespace CheckInClient
 
         private void myHideThreadSafe()
         {
+            this.TopMost = false;
             this.Hide();
         }
 

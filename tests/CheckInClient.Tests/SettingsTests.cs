@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -132,6 +134,50 @@ namespace CheckInClient.Tests
                 choose(0, 1, true, "/dev/ttyUSB2", "No register");
             }
             Assert.Equal(0, Properties.Settings.Default.client_screen);
+        }
+
+        [Fact]
+        public void TheConfigurationOpensAboveAHistoryWindowThatANewRowMadeTopMost()
+        {
+            ScreenHistory history = Program.historyForm;
+            // Forms that other tests opened are hidden, so only the one the tray opens can show.
+            foreach (screenSettingsMainForm other in Application.OpenForms.OfType<screenSettingsMainForm>().ToArray())
+            {
+                other.HideThreadSafe();
+            }
+            // Shown first, so the window manager is told of TopMost, which it forgets on a hide.
+            history.Invoke(new Action(() => { history.TopMost = false; history.Show(); history.TopMost = true; }));
+            try
+            {
+                // Opened, closed and opened again: each time it shows above History.
+                for (int i = 0; i < 2; i++)
+                {
+                    screenSettingsMainForm form = Open();
+                    // The window manager places and stacks a window after it is shown.
+                    Thread.Sleep(1000);
+                    Point inside = (Point)form.Invoke(new Func<Point>(() => form.PointToScreen(new Point(4, 4))));
+                    Assert.True(history.Bounds.Contains(inside));
+                    // Just inside the form, where History lies under it, its own background shows.
+                    Assert.Equal(form.BackColor.ToArgb(), ScreenPixel(inside));
+                    form.Invoke(new Action(form.Close));
+                }
+            }
+            finally
+            {
+                history.Invoke(new Action(() => history.TopMost = false));
+            }
+        }
+
+        private static int ScreenPixel(Point point)
+        {
+            using (Bitmap pixel = new Bitmap(1, 1))
+            {
+                using (Graphics graphics = Graphics.FromImage(pixel))
+                {
+                    graphics.CopyFromScreen(point, Point.Empty, new Size(1, 1));
+                }
+                return pixel.GetPixel(0, 0).ToArgb();
+            }
         }
 
         [Fact]
